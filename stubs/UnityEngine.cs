@@ -217,6 +217,7 @@ namespace UnityEngine
 			{
 				Object.Destroy(go);
 			}
+			GUI.EndFrame();
 			build();
 			Behaviours().ForEach(behaviour => behaviour.Call("Awake"));
 		}
