@@ -47,7 +47,7 @@ public class Host
 		{
 			for (int y = 0; y < 5; y++)
 			{
-				GameObject cell = Make("ABCDE"[x].ToString() + "ABCDE"[y], x * 2, -y * 2, card.transform);
+				GameObject cell = Make(Cell(x, y), x * 2, -y * 2, card.transform);
 				cell.AddComponent<TextMesh>();
 				cell.AddComponent<Collider>();
 				cell.tag = "Item";
@@ -137,7 +137,10 @@ public class Host
 		return daubs != null && daubs.transform.Cast<Transform>().Any(daub => daub.position == go.transform.position);
 	}
 
-	private static string Text(GameObject go) => go.GetComponent<TextMesh>().text;
+	/// <summary>The name of the card cell at column x, row y.</summary>
+	public static string Cell(int x, int y) => "ABCDE"[x].ToString() + "ABCDE"[y];
+
+	public static string Text(GameObject go) => go.GetComponent<TextMesh>().text;
 
 	/// <summary>Prints what the screen shows.</summary>
 	public void Show()
@@ -145,7 +148,7 @@ public class Host
 		Console.WriteLine("card:  B   I   N   G   O   (* daubed)");
 		for (int y = 0; y < 5; y++)
 		{
-			Console.WriteLine("     " + string.Concat(Enumerable.Range(0, 5).Select(x => GameObject.Find("ABCDE"[x].ToString() + "ABCDE"[y]))
+			Console.WriteLine("     " + string.Concat(Enumerable.Range(0, 5).Select(x => GameObject.Find(Cell(x, y)))
 				.Select(cell => (Text(cell) == "" ? "--" : Text(cell)).PadLeft(3) + (Daubed(cell) ? "*" : " "))));
 		}
 		Console.WriteLine("board daubs: " + string.Join(" ", Enumerable.Range(1, 75).Where(n => Daubed(GameObject.Find(n.ToString())))));

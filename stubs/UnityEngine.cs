@@ -110,8 +110,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => this.gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => this.gameObject.GetComponent(type);
-
 		internal Component CopyTo(GameObject owner)
 		{
 			Component copy = (Component)this.MemberwiseClone();

@@ -30,9 +30,7 @@ public class BingoTests : IDisposable
 		return this.output.ToString();
 	}
 
-	private static string Text(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
-
-	private static string Cell(int x, int y) => "ABCDE"[x].ToString() + "ABCDE"[y];
+	private static string Text(string name) => Host.Text(GameObject.Find(name));
 
 	private static bool Daubed(string name) => Host.Daubed(GameObject.Find(name));
 
@@ -60,7 +58,7 @@ public class BingoTests : IDisposable
 		Assert.False(this.host.bingo.playImage.activeSelf);
 		for (int x = 0; x < 5; x++)
 		{
-			int[] column = Enumerable.Range(0, 5).Where(y => y != 2 || x != 2).Select(y => int.Parse(Text(Cell(x, y)))).ToArray();
+			int[] column = Enumerable.Range(0, 5).Where(y => y != 2 || x != 2).Select(y => int.Parse(Text(Host.Cell(x, y)))).ToArray();
 			Assert.Equal(column.Length, column.Distinct().Count());
 			Assert.All(column, n => Assert.InRange(n, x * 15 + 1, x * 15 + 15));
 		}
@@ -119,7 +117,7 @@ public class BingoTests : IDisposable
 		for (int i = 0; i < 80 && cell == null; i++)
 		{
 			this.Do("wait 1");
-			cell = Enumerable.Range(0, 25).Select(c => Cell(c / 5, c % 5)).FirstOrDefault(c => c != "CC" && Daubed(Text(c)));
+			cell = Enumerable.Range(0, 25).Select(c => Host.Cell(c / 5, c % 5)).FirstOrDefault(c => c != "CC" && Daubed(Text(c)));
 		}
 		this.Do("click " + cell, "click " + cell);
 		Assert.True(Daubed(cell));
@@ -154,7 +152,7 @@ public class BingoTests : IDisposable
 	public void RoundEnd_ClearsTheCardThenAKeyAndThePromptStartANewRound()
 	{
 		this.Do("click Play", "wait 160");
-		Assert.All(Enumerable.Range(0, 25), c => Assert.Equal("", Text(Cell(c / 5, c % 5))));
+		Assert.All(Enumerable.Range(0, 25), c => Assert.Equal("", Text(Host.Cell(c / 5, c % 5))));
 		Assert.Null(GameObject.Find("Daubs"));
 		Assert.Null(GameObject.Find("BingoBalls"));
 		Assert.Empty(this.host.bingo.ballList);
