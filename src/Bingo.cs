@@ -363,7 +363,12 @@ public class Bingo : MonoBehaviour
 		}
 		this.bingoAudioSource.Play();
 		// The ball list is replaced rather than cleared because the balls are destroyed together
-		// with their "BingoBalls" parent in EraseCard.
+		// with their "BingoBalls" parent in EraseCard. The newest joins that parent only once
+		// grown, so it is destroyed here.
+		if ((this.ballList.Count > 0))
+		{
+			UnityEngine.Object.Destroy(((UnityEngine.Object)(Boo.Lang.Runtime.RuntimeServices.Coerce(this.ballList[(this.ballList.Count - 1)], typeof(UnityEngine.Object)))));
+		}
 		this.ballList = new UnityScript.Lang.Array();
 		this.hasBingo = (bool)(false);
 		this.bingoed = (bool)(false);
@@ -493,7 +498,7 @@ public class Bingo : MonoBehaviour
 		}
 		for (int i = (int)((max - 1)); (i > 0); --i)
 		{
-			int j = (int)(UnityEngine.Random.Range((int)(0), (int)(i)));
+			int j = (int)(UnityEngine.Random.Range((int)(0), (int)(i + 1)));
 			object temp = ((object)(numbersList[i]));
 			numbersList[i] = numbersList[j];
 			numbersList[j] = temp;
@@ -550,6 +555,13 @@ public class Bingo : MonoBehaviour
 		this.thisAudioSource.Play();
 		// The ball sound plays before the number appears. The state is read again after this wait.
 		yield return new UnityEngine.WaitForSeconds((float)(0.25));
+		// A round that ended during the wait takes this call's ball and daub away with it.
+		if ((!this.inPlay))
+		{
+			UnityEngine.Object.Destroy(((UnityEngine.Object)(obj)));
+			UnityEngine.Object.Destroy(((UnityEngine.Object)(calledDaub)));
+			yield break;
+		}
 		pos = ((UnityEngine.Vector2)(this.FindGridPos(((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0]))))));
 		int num1 = default(int);
 		num1 = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0])));

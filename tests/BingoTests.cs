@@ -36,9 +36,9 @@ public class BingoTests : IDisposable
 
 	private void WaitUntilAllCalled()
 	{
-		for (int i = 0; i < 400 && this.host.bingo.ballsLeftText.text != "0"; i++)
+		for (int i = 0; i < 8000 && this.host.bingo.ballsLeftText.text != "0"; i++)
 		{
-			this.Do("wait 0.5");
+			this.Do("wait 0.02");
 		}
 		Assert.Equal("0", this.host.bingo.ballsLeftText.text);
 	}
@@ -136,6 +136,8 @@ public class BingoTests : IDisposable
 		this.Do("click AA", "click AB", "click AC", "click AD", "click AE");
 		Assert.Contains("sound: win", this.Do("click Claim"));
 		Assert.True(this.host.bingo.winnerImage.activeSelf);
+		// The last ball is still growing in and has not joined the strip.
+		Assert.Null(GameObject.Find("Ball(Clone)"));
 	}
 
 	[Fact]
@@ -203,6 +205,8 @@ public class BingoTests : IDisposable
 		Assert.Equal(10, kept.Distinct().Count());
 		Assert.All(kept, n => Assert.InRange((int)n, 0, 10));
 		Assert.Equal(5, this.host.bingo.ShuffleNumbers(5).Count);
+		// Any number can come first, its own included.
+		Assert.Contains(Enumerable.Range(0, 200), _ => (int)this.host.bingo.ShuffleNumbers(15)[0] == 0);
 	}
 
 	[Fact]
