@@ -202,13 +202,13 @@ public class Bingo : MonoBehaviour
 	/// Marks a card cell as called. Card numbers are unique, so the first match ends the search.
 	/// The centre cell holds 99, which is never a ball number, so it never matches.
 	/// </summary>
-	public virtual void TickNumberOnCardIfFound(int ID)
+	public virtual void TickNumberOnCardIfFound(int number)
 	{
 		for (int x = 0; (x < 5); ++x)
 		{
 			for (int y = 0; (y < 5); ++y)
 			{
-				if ((this.myCard[x, y].number == ID))
+				if ((this.myCard[x, y].number == number))
 				{
 					if ((!this.myCard[x, y].hasNumber))
 					{
@@ -461,22 +461,22 @@ public class Bingo : MonoBehaviour
 	/// </summary>
 	public virtual UnityScript.Lang.Array SortArrayByNumberName(UnityScript.Lang.Array a)
 	{
-		int lowest = default(int);
+		int index = default(int);
 		UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(null));
-		UnityEngine.GameObject[] temp_array = new UnityEngine.GameObject[(a.Count - 1) + 1];
-		lowest = ((int)(0));
-		while ((lowest < a.Count))
+		UnityEngine.GameObject[] sortedObjects = new UnityEngine.GameObject[(a.Count - 1) + 1];
+		index = ((int)(0));
+		while ((index < a.Count))
 		{
-			tempGO = ((UnityEngine.GameObject)(Boo.Lang.Runtime.RuntimeServices.Coerce(a[lowest], typeof(UnityEngine.GameObject))));
-			temp_array[UnityScript.Lang.UnityBuiltins.parseInt(tempGO.name) - 1] = ((UnityEngine.GameObject)(Boo.Lang.Runtime.RuntimeServices.Coerce(a[lowest], typeof(UnityEngine.GameObject))));
-			lowest += 1;
+			tempGO = ((UnityEngine.GameObject)(Boo.Lang.Runtime.RuntimeServices.Coerce(a[index], typeof(UnityEngine.GameObject))));
+			sortedObjects[UnityScript.Lang.UnityBuiltins.parseInt(tempGO.name) - 1] = ((UnityEngine.GameObject)(Boo.Lang.Runtime.RuntimeServices.Coerce(a[index], typeof(UnityEngine.GameObject))));
+			index += 1;
 		}
 		UnityScript.Lang.Array result = new UnityScript.Lang.Array();
-		lowest = ((int)(0));
-		while ((lowest < a.Count))
+		index = ((int)(0));
+		while ((index < a.Count))
 		{
-			result.Add(temp_array[lowest]);
-			lowest += 1;
+			result.Add(sortedObjects[index]);
+			index += 1;
 		}
 		return ((UnityScript.Lang.Array)(result));
 	}
@@ -563,9 +563,9 @@ public class Bingo : MonoBehaviour
 			yield break;
 		}
 		pos = ((UnityEngine.Vector2)(this.FindGridPos(((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0]))))));
-		int num1 = default(int);
-		num1 = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0])));
-		obj.GetComponent<UnityEngine.TextMesh>().text = (num1 + 1).ToString();
+		int ballNumber = default(int);
+		ballNumber = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0])));
+		obj.GetComponent<UnityEngine.TextMesh>().text = (ballNumber + 1).ToString();
 		((UnityEngine.SpriteRenderer)obj.transform.GetChild((int)(0)).GetComponent<UnityEngine.SpriteRenderer>()).sprite = ((UnityEngine.Sprite)(this.ballData[((int)(pos.x))].image));
 		calledDaub.AddComponent<UnityEngine.SpriteRenderer>();
 		cRend = ((UnityEngine.SpriteRenderer)(calledDaub.GetComponent<UnityEngine.SpriteRenderer>()));
@@ -593,28 +593,28 @@ public class Bingo : MonoBehaviour
 	/// </summary>
 	public virtual UnityEngine.Vector2 FindGridPos(int number)
 	{
-		UnityEngine.Vector2 back_up = default(UnityEngine.Vector2);
+		UnityEngine.Vector2 gridPos = default(UnityEngine.Vector2);
 		if ((number < 15))
 		{
-			back_up = new UnityEngine.Vector2((float)(0), (float)(number));
+			gridPos = new UnityEngine.Vector2((float)(0), (float)(number));
 		}
 		if (((number > 14) && (number < 30)))
 		{
-			back_up = new UnityEngine.Vector2((float)(1), (float)(number - 15));
+			gridPos = new UnityEngine.Vector2((float)(1), (float)(number - 15));
 		}
 		if (((number > 29) && (number < 45)))
 		{
-			back_up = new UnityEngine.Vector2((float)(2), (float)(number - 30));
+			gridPos = new UnityEngine.Vector2((float)(2), (float)(number - 30));
 		}
 		if (((number > 44) && (number < 60)))
 		{
-			back_up = new UnityEngine.Vector2((float)(3), (float)(number - 45));
+			gridPos = new UnityEngine.Vector2((float)(3), (float)(number - 45));
 		}
 		if ((number > 59))
 		{
-			back_up = new UnityEngine.Vector2((float)(4), (float)(number - 60));
+			gridPos = new UnityEngine.Vector2((float)(4), (float)(number - 60));
 		}
-		return back_up;
+		return gridPos;
 	}
 	/// <summary>
 	/// A line wins when every one of its cells is both called and daubed. The first failing cell
@@ -648,7 +648,7 @@ public class Bingo : MonoBehaviour
 	/// </summary>
 	public virtual UnityEngine.Vector2 GetGridCoord(UnityEngine.GameObject obj)
 	{
-		UnityEngine.Vector2 back_up = default(UnityEngine.Vector2);
+		UnityEngine.Vector2 gridPos = default(UnityEngine.Vector2);
 		for (int x = (int)(0); (x < 5); ++x)
 		{
 			for (int y = (int)(0); (y < 5); ++y)
@@ -659,7 +659,7 @@ public class Bingo : MonoBehaviour
 				}
 			}
 		}
-		return ((UnityEngine.Vector2)(back_up));
+		return ((UnityEngine.Vector2)(gridPos));
 	}
 	public virtual void OnGUI()
 	{
