@@ -84,7 +84,7 @@ public class Bingo : MonoBehaviour
 		// Orders the objects by their numeric name, so index n holds the board slot for ball
 		// number n.
 		this.numbersCalledPositions = this.SortArrayByNumberName(this.numbersCalledPositions);
-		UnityEngine.GameObject tempObject = ((UnityEngine.GameObject)(null));
+		UnityEngine.GameObject tempObject = null;
 		// Row y has 15 slots, so the slot at (x, y) shows y*15 + x + 1. For example, y=2, x=4
 		// shows 35.
 		for (int y = (int)(0); (y < 5); ++y)
@@ -95,7 +95,7 @@ public class Bingo : MonoBehaviour
 				((TextMesh)tempObject.GetComponent(typeof(TextMesh))).text = (((y * 15) + x) + 1).ToString();
 			}
 		}
-		this.playImage.SetActive((bool)(true));
+		this.playImage.SetActive(true);
 		this.thisAudioSource = ((UnityEngine.AudioSource)gameObject.GetComponent<UnityEngine.AudioSource>());
 		this.bingoAudioSource = ((UnityEngine.AudioSource)bingoCard.GetComponent<UnityEngine.AudioSource>());
 	}
@@ -109,13 +109,13 @@ public class Bingo : MonoBehaviour
 			{
 				if ((this.winnerImage.activeSelf))
 				{
-					this.winnerImage.SetActive((bool)(false));
+					this.winnerImage.SetActive(false);
 				}
 				if ((this.loserImage.activeSelf))
 				{
-					this.loserImage.SetActive((bool)(false));
+					this.loserImage.SetActive(false);
 				}
-				this.playImage.SetActive((bool)(true));
+				this.playImage.SetActive(true);
 			}
 		}
 		else
@@ -127,7 +127,7 @@ public class Bingo : MonoBehaviour
 		}
 		if (this.bingoBalls)
 		{
-			UnityEngine.GameObject ball = ((UnityEngine.GameObject)(null));
+			UnityEngine.GameObject ball = null;
 			// The strip slides left to currentMovePosition, which grows by ballSpacing with each
 			// call.
 			if ((this.bingoBalls.transform.position.x != this.currentMovePosition))
@@ -212,7 +212,7 @@ public class Bingo : MonoBehaviour
 				{
 					if ((!this.myCard[x, y].hasNumber))
 					{
-						this.myCard[x, y].hasNumber = (bool)(true);
+						this.myCard[x, y].hasNumber = true;
 					}
 					return;
 				}
@@ -229,35 +229,35 @@ public class Bingo : MonoBehaviour
 		UnityEngine.Ray ray = ((UnityEngine.Ray)(this.gamePadCam.ScreenPointToRay(UnityEngine.Input.mousePosition)));
 		if ((UnityEngine.Physics.Raycast(ray, out hitObject, (float)(20))))
 		{
-			if (((bool)(hitObject.collider.gameObject.CompareTag("Item"))) && ((bool)(this.inPlay)))
+			if (hitObject.collider.gameObject.CompareTag("Item") && this.inPlay)
 			{
 				UnityEngine.Vector2 xy = ((UnityEngine.Vector2)(this.GetGridCoord(((UnityEngine.GameObject)(hitObject.transform.gameObject)))));
 				// A daub can be removed only while its number has not been called. Once called, a
 				// daub stays.
-				if (((!this.HasCalledNumber(((int)(this.myCard[((int)(xy.x)), ((int)(xy.y))].number)))) && ((bool)(this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition))))
+				if ((!this.HasCalledNumber(this.myCard[((int)(xy.x)), ((int)(xy.y))].number)) && this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition)
 				{
-					this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition = (bool)(false);
+					this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition = false;
 					UnityEngine.Object.Destroy(((UnityEngine.Object)(this.myCard[((int)(xy.x)), ((int)(xy.y))].daub)));
-					this.myCard[((int)(xy.x)), ((int)(xy.y))].daub = ((UnityEngine.GameObject)(null));
+					this.myCard[((int)(xy.x)), ((int)(xy.y))].daub = null;
 					this.bingoAudioSource.clip = ((UnityEngine.AudioClip)(this.audioInfo[2].clip));
 					this.bingoAudioSource.Play();
 					return;
 				}
 				if ((this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition != true))
 				{
-					this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition = (bool)(true);
+					this.myCard[((int)(xy.x)), ((int)(xy.y))].clickedPosition = true;
 					this.myCard[((int)(xy.x)), ((int)(xy.y))].daub = ((UnityEngine.GameObject)(this.DaubPosition(((UnityEngine.GameObject)(hitObject.transform.gameObject)), false)));
 					// hasBingo is set here and cleared only at round start or end. Removing a daub
 					// later does not clear it, and a claim just checks it.
 					if (this.HasBingo())
 					{
-						this.hasBingo = (bool)(true);
+						this.hasBingo = true;
 					}
 				}
 			}
-			if (((bool)(hitObject.collider.gameObject.CompareTag("GameController"))) && ((bool)(this.inPlay)))
+			if (hitObject.collider.gameObject.CompareTag("GameController") && this.inPlay)
 			{
-				if ((bool)(this.hasBingo))
+				if (this.hasBingo)
 				{
 					this.EndGame(1);
 				}
@@ -266,7 +266,7 @@ public class Bingo : MonoBehaviour
 					UnityEngine.MonoBehaviour.print("Do not have bingo");
 				}
 			}
-			if (((bool)(hitObject.collider.gameObject.CompareTag("StoreLink"))) && ((bool)(!this.inPlay)))
+			if (hitObject.collider.gameObject.CompareTag("StoreLink") && !this.inPlay)
 			{
 				UnityEngine.MonoBehaviour.print("Store Link");
 				UnityEngine.Application.OpenURL("https://galsanor.example/?item=bingo");
@@ -331,16 +331,16 @@ public class Bingo : MonoBehaviour
 	/// </summary>
 	public virtual void BeginGame()
 	{
-		this.isGameOver = (bool)(false);
+		this.isGameOver = false;
 		UnityEngine.PlayerPrefs.SetInt("isGameOver", 0);
 		this.GenerateParents();
 		this.currentMovePosition = (float)(0);
 		this.myCard = ((CardData[,])(this.GenerateCard()));
-		this.inPlay = (bool)(true);
-		this.hasBingo = (bool)(false);
-		this.bingoed = (bool)(false);
+		this.inPlay = true;
+		this.hasBingo = false;
+		this.bingoed = false;
 		this.timeTilNextCall = this.waitToStart;
-		this.playImage.SetActive((bool)(false));
+		this.playImage.SetActive(false);
 		this.previousTime = ((int)(this.waitToStart));
 		this.bingoAudioSource.clip = ((UnityEngine.AudioClip)(this.audioInfo[4].clip));
 		this.bingoAudioSource.Play();
@@ -353,12 +353,12 @@ public class Bingo : MonoBehaviour
 	{
 		if ((won > 0))
 		{
-			this.winnerImage.SetActive((bool)(true));
+			this.winnerImage.SetActive(true);
 			this.bingoAudioSource.clip = ((UnityEngine.AudioClip)(this.audioInfo[5].clip));
 		}
 		if ((won == 0))
 		{
-			this.loserImage.SetActive((bool)(true));
+			this.loserImage.SetActive(true);
 			this.bingoAudioSource.clip = ((UnityEngine.AudioClip)(this.audioInfo[6].clip));
 		}
 		this.bingoAudioSource.Play();
@@ -370,14 +370,14 @@ public class Bingo : MonoBehaviour
 			UnityEngine.Object.Destroy(((UnityEngine.Object)(Boo.Lang.Runtime.RuntimeServices.Coerce(this.ballList[(this.ballList.Count - 1)], typeof(UnityEngine.Object)))));
 		}
 		this.ballList = new UnityScript.Lang.Array();
-		this.hasBingo = (bool)(false);
-		this.bingoed = (bool)(false);
-		this.inPlay = (bool)(false);
-		this.showingBalls = (bool)(false);
+		this.hasBingo = false;
+		this.bingoed = false;
+		this.inPlay = false;
+		this.showingBalls = false;
 		this.EraseCard();
 		if ((!this.isGameOver))
 		{
-			this.isGameOver = (bool)(true);
+			this.isGameOver = true;
 			UnityEngine.PlayerPrefs.SetInt("isGameOver", 1);
 		}
 	}
@@ -399,7 +399,7 @@ public class Bingo : MonoBehaviour
 	{
 		this.ShuffleBingoBalls();
 		CardData[,] card = ((CardData[,])(System.Array.CreateInstance(typeof(CardData), ((int[])(new int[] { (int)(5), (int)(5) })))));
-		UnityEngine.GameObject tempObject = ((UnityEngine.GameObject)(null));
+		UnityEngine.GameObject tempObject = null;
 		UnityScript.Lang.Array NumListTrans = new UnityScript.Lang.Array();
 		foreach (UnityEngine.Transform num in this.bingoCard)
 		{
@@ -419,9 +419,9 @@ public class Bingo : MonoBehaviour
 					// The centre is a free cell. 99 lies outside 0..74 so no call can match it,
 					// and it starts both called and daubed.
 					card[x, y].number = (int)(99);
-					card[x, y].hasNumber = (bool)(true);
-					card[x, y].clickedPosition = (bool)(true);
-					card[x, y].daub = ((UnityEngine.GameObject)(this.DaubPosition(UnityEngine.GameObject.Find("CC"), ((bool)(true)))));
+					card[x, y].hasNumber = true;
+					card[x, y].clickedPosition = true;
+					card[x, y].daub = this.DaubPosition(UnityEngine.GameObject.Find("CC"), true);
 				}
 				else
 				{
@@ -443,7 +443,7 @@ public class Bingo : MonoBehaviour
 	public virtual void SortArrayByName(UnityScript.Lang.Array myList)
 	{
 		UnityScript.Lang.Array sortContainer = new UnityScript.Lang.Array();
-		UnityEngine.Transform aTransform = ((UnityEngine.Transform)(null));
+		UnityEngine.Transform aTransform = null;
 		for (int i = (int)(0); (i < myList.Count); ++i)
 		{
 			aTransform = ((UnityEngine.Transform)(Boo.Lang.Runtime.RuntimeServices.Coerce(myList[i], typeof(UnityEngine.Transform))));
@@ -462,7 +462,7 @@ public class Bingo : MonoBehaviour
 	public virtual UnityScript.Lang.Array SortArrayByNumberName(UnityScript.Lang.Array a)
 	{
 		int index = default(int);
-		UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(null));
+		UnityEngine.GameObject tempGO = null;
 		UnityEngine.GameObject[] sortedObjects = new UnityEngine.GameObject[(a.Count - 1) + 1];
 		index = ((int)(0));
 		while ((index < a.Count))
@@ -523,21 +523,21 @@ public class Bingo : MonoBehaviour
 		{
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(number, this.numbersCalled[i]))
 			{
-				return ((bool)(true));
+				return true;
 			}
 		}
-		return ((bool)(false));
+		return false;
 	}
 	/// <summary>
 	/// Takes one ball from the front of the shuffled pool. An empty pool ends the round as a loss.
 	/// </summary>
 	public virtual System.Collections.IEnumerator CallNextNumber()
 	{
-		UnityEngine.GameObject obj = ((UnityEngine.GameObject)(null));
-		UnityEngine.GameObject calledDaub = ((UnityEngine.GameObject)(null));
+		UnityEngine.GameObject obj = null;
+		UnityEngine.GameObject calledDaub = null;
 		UnityEngine.Vector2 pos = default(UnityEngine.Vector2);
-		UnityEngine.SpriteRenderer cRend = ((UnityEngine.SpriteRenderer)(null));
-		UnityEngine.GameObject go = ((UnityEngine.GameObject)(null));
+		UnityEngine.SpriteRenderer cRend = null;
+		UnityEngine.GameObject go = null;
 		if ((this.numbersNotYetCalled.Count == 0))
 		{
 			this.EndGame((int)(0));
@@ -545,7 +545,7 @@ public class Bingo : MonoBehaviour
 		}
 		if ((this.showingBalls) != true)
 		{
-			this.showingBalls = (bool)(true);
+			this.showingBalls = true;
 		}
 		obj = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.ballPrefab, this.ballStart, UnityEngine.Quaternion.identity)));
 		calledDaub = ((UnityEngine.GameObject)(new UnityEngine.GameObject()));
@@ -571,7 +571,6 @@ public class Bingo : MonoBehaviour
 		cRend = ((UnityEngine.SpriteRenderer)(calledDaub.GetComponent<UnityEngine.SpriteRenderer>()));
 		cRend.sprite = ((UnityEngine.Sprite)(this.ballData[((int)(pos.x))].daub));
 		cRend.sortingOrder = (int)(-(1));
-		go = ((UnityEngine.GameObject)(null));
 		// Puts the board daub at the slot for this number, taken from the list built in Awake.
 		go = ((UnityEngine.GameObject)(Boo.Lang.Runtime.RuntimeServices.Coerce(this.numbersCalledPositions[((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(this.numbersNotYetCalled[0])))], typeof(UnityEngine.GameObject))));
 		calledDaub.transform.position = go.transform.position;
@@ -631,7 +630,7 @@ public class Bingo : MonoBehaviour
 				{
 					if ((j == this.bingoLines[i].line.Length - 1))
 					{
-						return ((bool)(true));
+						return true;
 					}
 				}
 				else
@@ -640,7 +639,7 @@ public class Bingo : MonoBehaviour
 				}
 			}
 		}
-		return ((bool)(false));
+		return false;
 	}
 	/// <summary>
 	/// Returns (0,0) when no cell matches or no round is running, so that case looks the same as
